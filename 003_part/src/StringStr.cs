@@ -1,0 +1,75 @@
+using System;
+using System.Web.UI.WebControls;
+using System.Data.SqlClient;
+
+///<summary>
+///通用字符转换类
+///</summary>
+
+public class StringStr
+{
+    #region 单引号形成字符串过滤处理
+    public StringStr()
+    {
+    }
+
+
+    ///<summary>
+    ///字符加上单引号
+    ///</summary>
+    public static string GetQuotedString(string pStr)
+    {
+        // 编出新的字符串将单引号替换成两个单引号
+        string Sfilter = "'" + pStr.Replace("'", "''") + "'";
+
+        // 将回车符旁边的 n 替换成 HTML中代表换行的标签 <br/>
+        Sfilter = Sfilter.Replace("\n", "<br/>");
+
+        return Sfilter;
+    }
+
+
+    ///<summary>
+    ///将数据库中<br/>换成\n
+    ///用于修改新闻的时候信息能完全写入数据库中
+    ///</summary>
+    public static string GetBrToN(string pstr)
+    {
+        string Sfilter = "";
+        Sfilter = pstr.Replace("<br/>", "\n");
+        return Sfilter;
+    }
+    #endregion
+
+    ///<summary>
+    ///将大字符转成小字符
+    ///适用于 新闻首页列表长标题变短 避免撑坏排版
+    ///</summary>
+    public static string getStringToStr(string str, int sum)
+    {
+        if (str.Length > sum)
+        {
+            return str.Substring(0, sum);
+        }
+        return str;
+    }
+
+
+    ///<summary>
+    ///给出 搜索的 字符串的在标题中的高亮显示区域
+    ///</summary>
+    public static string SerachTitleColor(string str, string RepStr)
+    {
+        string FontStr = str.Replace(RepStr, "<font color=red>" + RepStr + "</font>");
+        return FontStr;
+    }
+
+
+    ///<summary>
+    ///?日期字符串替换
+    ///</summary>
+    public static string DateStringRep(string str)
+    {
+        return str;
+    }
+}
