@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -15,7 +17,9 @@ public class Browser
 
     public Browser()
     {
-        http = new HttpClient(new HttpClientHandler { CookieContainer = cookies, AllowAutoRedirect = false }) { BaseAddress = Site };
+        // The site's redirects carry UTF-8 in Location, as browsers read it.
+        var handler = new SocketsHttpHandler { CookieContainer = cookies, AllowAutoRedirect = false, ResponseHeaderEncodingSelector = (_, _) => Encoding.UTF8 };
+        http = new HttpClient(handler) { BaseAddress = Site };
     }
 
     public static Browser Admin(string user = "admin", string password = "admin")
@@ -42,4 +46,31 @@ public class Browser
 
     // Where a redirect leads, as an absolute path with its query decoded.
     public static string Location(HttpResponseMessage response) => Uri.UnescapeDataString(new Uri(Site, response.Headers.Location).PathAndQuery);
+
+    public static string NewTitle() => "ad" + Guid.NewGuid().ToString("N").Substring(0, 10);
+
+    // The Id of the ad whose title a page links to its written page Info/027{Id}.html.
+    public static int IdOf(string page, string title)
+    {
+        var match = Regex.Match(page, @"027(\d+)\.html"">" + Regex.Escape(title) + "<");
+        Assert.True(match.Success, title + " is not linked on the page");
+        return int.Parse(match.Groups[1].Value);
+    }
+
+    // Adds an audited ad through Admin/addinfo.aspx and returns its Id.
+    public int AddAd(string title, int menu = 1, int type = 0, int place = 0, int day = 30)
+    {
+        var response = Post("Admin/addinfo.aspx", "titletext", title, "selectMenu", menu.ToString(), "selectClass", type.ToString(),
+            "Address", place.ToString(), "day", day.ToString(), "conttype", "555-0100", "comment", "About " + title);
+        Assert.StartsWith("/Admin/index/out.aspx", Location(response));
+        return IdOf(Text("Admin/infolist.aspx?menuid=" + menu), title);
+    }
+
+    // Posts an ad through the public form, with the captcha read from the ImageV cookie unless one is given.
+    public HttpResponseMessage PostAd(string title, string captcha = null)
+    {
+        Get("News.aspx?c=1");
+        return Post("News.aspx", "titletext", title, "selectMenu", "3", "selectClass", "1", "Address", "2", "day", "7",
+            "conttype", "555-0101", "comment", "Posted " + title, "cook", captcha ?? Cookie("ImageV"));
+    }
 }

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="JS_day" ContentType="text/javascript" %>
