@@ -57,6 +57,14 @@ public class Browser
         return int.Parse(match.Groups[1].Value);
     }
 
+    // The Id of the row of an admin table that holds the text.
+    public static int RowId(string page, string text)
+    {
+        var match = Regex.Match(page, @"<tr><td>(\d+)</td><td>[^\n]*" + Regex.Escape(text));
+        Assert.True(match.Success, text + " is not in the table");
+        return int.Parse(match.Groups[1].Value);
+    }
+
     // Adds an audited ad through Admin/addinfo.aspx and returns its Id.
     public int AddAd(string title, int menu = 1, int type = 0, int place = 0, int day = 30)
     {

@@ -34,7 +34,7 @@ public class Admin_AdminList : System.Web.UI.Page
         one = a.Competence.ToString().IndexOf('2');
         if (one == -1)
         {
-            Response.Redirect("index/out.aspx?msg=你当前没有权限访问此页面！&url=index/main.html", false);
+            Response.Redirect("index/out.aspx?msg=你当前没有权限访问此页面！&url=index/main.aspx", false);
             return;
         }
         if (!IsPostBack)
@@ -96,7 +96,7 @@ public class Admin_AdminList : System.Web.UI.Page
         }
         catch (Exception err)
         {
-            Response.Redirect("index/out.aspx?msg=获取管理员列表时发生错误:<br><font color=red>" + err.Message.ToString() + "</font>&url=main.html");
+            Response.Redirect("index/out.aspx?msg=获取管理员列表时发生错误:<br><font color=red>" + err.Message.ToString() + "</font>&url=index/main.aspx");
             return;
         }
 

@@ -10,7 +10,7 @@ public partial class Admin_addadmin : System.Web.UI.Page
 
         int per = -1;
         per = au.Competence.ToString().IndexOf('2');
-        if (per == -1){Response.Redirect("index/out.aspx?msg=你当前没有权限访问此页面！&url=index/main.html", false); return; }
+        if (per == -1){Response.Redirect("index/out.aspx?msg=你当前没有权限访问此页面！&url=index/main.aspx", false); return; }
         
         if (!IsPostBack)
         {

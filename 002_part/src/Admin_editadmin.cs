@@ -26,7 +26,7 @@ public class Admin_editadmin : System.Web.UI.Page
         one =a.Competence.ToString().IndexOf('2');
         if (one == -1)
         {
-            Response.Redirect("index/out.aspx?msg=你当前没有权限访问此页面！&url=index/main.html", false);
+            Response.Redirect("index/out.aspx?msg=你当前没有权限访问此页面！&url=index/main.aspx", false);
             return;
         }
         if (!IsPostBack)

@@ -6,7 +6,7 @@ public partial class Admin_index_left : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         if (Session["ADMIN"] == null) {
-            Response.Redirect("login.aspx", false);
+            Response.Redirect("../login.aspx", false);
             return;
         }
         admin = (AdminUser)Session["ADMIN"];

@@ -14,7 +14,7 @@ public partial class Admin_index_main : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         if (Session["ADMIN"] == null) {
-            Response.Redirect("login.aspx",false);
+            Response.Redirect("../login.aspx",false);
         }
         else
         {
