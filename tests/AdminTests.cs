@@ -80,7 +80,8 @@ public class AdminTests
     [Fact]
     public void MakeWritesAllPagesAndThoseOfAMenu()
     {
-        Assert.Contains("所有的信息生成成功", Browser.Location(admin.Get("Admin/make.aspx?all=1")));
+        string message = Browser.Location(admin.Get("Admin/make.aspx?all=1"));
+        Assert.Contains("<p>恭喜！<br> 所有的信息生成成功!</p>", admin.Text(message.TrimStart('/')));
         Assert.Contains("相应信息生成成功", Browser.Location(admin.Get("Admin/make.aspx?class=1")));
         Assert.Contains("make.aspx?class=7", admin.Text("Admin/MakeHtml.aspx"));
     }

@@ -5,7 +5,9 @@ public class HostTests
     [Fact]
     public void MessagePageShowsTheMessageAndLeadsOnToTheUrl()
     {
-        string page = new Browser().Text("Admin/index/out.aspx?msg=hello&url=infolist.aspx");
+        var response = new Browser().Get("Admin/index/out.aspx?msg=hello&url=infolist.aspx");
+        Assert.Equal("utf-8", response.Content.Headers.ContentType.CharSet);
+        string page = Browser.Body(response);
         Assert.Contains("hello", page);
         Assert.Contains("href=\"../infolist.aspx\"", page);
     }

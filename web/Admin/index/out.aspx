@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="Admin_index_out" %>
+<%@ Page Language="C#" Inherits="Admin_index_out" ValidateRequest="false" %>
 <html>
 <head><title>提示</title></head>
 <body>
