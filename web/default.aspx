@@ -17,19 +17,19 @@
 <h2>最新信息</h2>
 <ul>
 <% foreach (DataRow r in Newtable.Rows) { %>
-<li><a href="Info/027<%= r["Id"] %>.html"><%= r["InfoTitle"] %></a> <%= r["InfoDate"] %></li>
+<li><a href="Info/027<%= r["Id"] %>.html"><%= StringStr.getStringToStr(r["InfoTitle"].ToString(), 30) %></a> <%= r["InfoDate"] %></li>
 <% } %>
 </ul>
 <h2>推荐信息</h2>
 <ul>
 <% foreach (DataRow r in Toptable.Rows) { %>
-<li><a href="Info/027<%= r["Id"] %>.html"><%= r["InfoTitle"] %></a></li>
+<li><a href="Info/027<%= r["Id"] %>.html"><%= StringStr.getStringToStr(r["InfoTitle"].ToString(), 30) %></a></li>
 <% } %>
 </ul>
 <h2>热门信息</h2>
 <ul>
 <% foreach (DataRow r in Hottable.Rows) { %>
-<li><a href="Info/027<%= r["Id"] %>.html"><%= r["InfoTitle"] %></a> (<%= r["InfoClick"] %>)</li>
+<li><a href="Info/027<%= r["Id"] %>.html"><%= StringStr.getStringToStr(r["InfoTitle"].ToString(), 30) %></a> (<%= r["InfoClick"] %>)</li>
 <% } %>
 </ul>
 </body>
