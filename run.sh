@@ -30,14 +30,14 @@ wait_for() {
     return 1
 }
 
-serve() {
+serve() {  # database, web root
     mkdir -p "$RUN"
     python3 stubs/sqlserver/server.py --port "$DBPORT" --db "$1" &
     PIDS+=($!)
     wait_for bash -c "echo >/dev/tcp/127.0.0.1/$DBPORT"
-    fastcgi-mono-server4 /applications=/:"$ROOT/web" /socket=tcp:127.0.0.1:9000 >"$RUN/mono.log" 2>&1 &
+    fastcgi-mono-server4 /applications=/:"$2" /socket=tcp:127.0.0.1:9000 >"$RUN/mono.log" 2>&1 &
     PIDS+=($!)
-    sed -e "s|WEBROOT|$ROOT/web|" -e "s|PREFIX|$RUN|g" host/nginx.conf >"$RUN/nginx.conf"
+    sed -e "s|WEBROOT|$2|" -e "s|PREFIX|$RUN|g" host/nginx.conf >"$RUN/nginx.conf"
     nginx -c "$RUN/nginx.conf" -g 'daemon off;' &
     PIDS+=($!)
     wait_for curl -sf -o /dev/null "http://127.0.0.1:8080/Admin/index/out.aspx?msg=ready&url=index/main.aspx"
@@ -55,13 +55,14 @@ install_missing
 dotnet build ClassifiedAds.csproj -c Release -nologo -v q
 case "${1:-}" in
     start)
-        serve "$RUN/ads.sqlite3"
+        serve "$RUN/ads.sqlite3" "$ROOT/web"
         echo "The site is at http://127.0.0.1:8080/ (Ctrl-C stops it)"
         wait
         ;;
     test)
-        rm -f "$RUN/test.sqlite3" web/Info/*.html
-        serve "$RUN/test.sqlite3"
+        # a fresh copy of the web root, so that the tests' ads' pages stay out of web/Info/
+        rm -rf "$RUN/test.sqlite3" "$RUN/web" && mkdir -p "$RUN" && cp -r web "$RUN/web" && rm -f "$RUN"/web/Info/*.html
+        serve "$RUN/test.sqlite3" "$RUN/web"
         SITE=http://127.0.0.1:8080/ dotnet test tests/ClassifiedAds.Tests.csproj -nologo
         ;;
     *)

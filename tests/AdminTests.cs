@@ -33,6 +33,9 @@ public class AdminTests
         int id = admin.AddAd(title);
         Assert.Contains("<h1>" + title + "</h1>", visitor.Text("Info/027" + id + ".html"));
         Assert.DoesNotContain(title, admin.Text("Admin/auditing.aspx"));
+        string error = Browser.Location(admin.Get("Admin/auditing.aspx?page=abc"));
+        Assert.Equal("/Admin/error.html", error);
+        Assert.Contains("index/main.aspx", admin.Text(error.TrimStart('/')));
     }
 
     [Fact]
