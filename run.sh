@@ -31,7 +31,6 @@ wait_for() {
 }
 
 serve() {  # database, web root
-    mkdir -p "$RUN"
     python3 stubs/sqlserver/server.py --port "$DBPORT" --db "$1" &
     PIDS+=($!)
     wait_for bash -c "echo >/dev/tcp/127.0.0.1/$DBPORT"
@@ -52,6 +51,7 @@ stop() {
 trap stop EXIT
 
 install_missing
+mkdir -p "$RUN"
 dotnet build ClassifiedAds.csproj -c Release -nologo -v q
 case "${1:-}" in
     start)
@@ -61,7 +61,7 @@ case "${1:-}" in
         ;;
     test)
         # a fresh copy of the web root, so that the tests' ads' pages stay out of web/Info/
-        rm -rf "$RUN/test.sqlite3" "$RUN/web" && mkdir -p "$RUN" && cp -r web "$RUN/web" && rm -f "$RUN"/web/Info/*.html
+        rm -rf "$RUN/test.sqlite3" "$RUN/web" && cp -r web "$RUN/web" && rm -f "$RUN"/web/Info/*.html
         serve "$RUN/test.sqlite3" "$RUN/web"
         SITE=http://127.0.0.1:8080/ dotnet test tests/ClassifiedAds.Tests.csproj -nologo
         ;;
