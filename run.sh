@@ -62,6 +62,7 @@ case "${1:-}" in
     test)
         # a fresh copy of the web root, so that the tests' ads' pages stay out of web/Info/
         rm -rf "$RUN/test.sqlite3" "$RUN/web" && cp -r web "$RUN/web" && rm -f "$RUN"/web/Info/*.html
+        cp tests/captcha.aspx "$RUN/web/"  # the tests read the captcha code from the session through it
         serve "$RUN/test.sqlite3" "$RUN/web"
         SITE=http://127.0.0.1:8080/ dotnet test tests/ClassifiedAds.Tests.csproj -nologo
         ;;

@@ -74,11 +74,20 @@ public class Browser
         return IdOf(Text("Admin/infolist.aspx?menuid=" + menu), title);
     }
 
-    // Posts an ad through the public form, with the captcha read from the ImageV cookie unless one is given.
+    // The captcha code that News.aspx?c=1 kept in the session, as the test run's captcha.aspx reads it.
+    public string Captcha() => Text("captcha.aspx").Trim();
+
+    // Posts an ad through the public form, with a new captcha's code unless one is given.
     public HttpResponseMessage PostAd(string title, string captcha = null)
     {
         Get("News.aspx?c=1");
+        return RepostAd(title, captcha ?? Captcha());
+    }
+
+    // Posts the public form again without asking for a new captcha.
+    public HttpResponseMessage RepostAd(string title, string captcha)
+    {
         return Post("News.aspx", "titletext", title, "selectMenu", "3", "selectClass", "1", "Address", "2", "day", "7",
-            "conttype", "555-0101", "comment", "Posted " + title, "cook", captcha ?? Cookie("ImageV"));
+            "conttype", "555-0101", "comment", "Posted " + title, "cook", captcha);
     }
 }

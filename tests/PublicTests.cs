@@ -66,9 +66,12 @@ public class PublicTests
     public void PostedAdWithTheRightCaptchaWaitsForAudit()
     {
         Assert.Equal(new byte[] { 0xFF, 0xD8 }, visitor.Get("News.aspx?c=1").Content.ReadAsByteArrayAsync().Result[..2]);
-        string title = Browser.NewTitle();
-        Assert.Equal("/yes.html", Browser.Location(visitor.PostAd(title)));
+        Assert.Null(visitor.Cookie("ImageV"));
+        string title = Browser.NewTitle(), code = visitor.Captcha();
+        Assert.Equal("/yes.html", Browser.Location(visitor.RepostAd(title, code)));
+        Assert.Equal("/error.html", Browser.Location(visitor.RepostAd(title + "again", code)));
         Assert.Contains(title, admin.Text("Admin/auditing.aspx"));
+        Assert.DoesNotContain(title + "again", admin.Text("Admin/auditing.aspx"));
         Assert.DoesNotContain(title, visitor.Text("default.aspx"));
     }
 

@@ -21,6 +21,7 @@ public partial class News : System.Web.UI.Page
         {
             if (Session["cook"].ToString() == Request.Form["cook"].ToString().ToUpper().Replace(" ", ""))
             {
+                Session.Remove("cook");  // 验证码只用一次
                 if (!IsPostBack && Request.Form["titletext"] != null)
                 {
                     Hashtable a = new Hashtable();
@@ -37,12 +38,12 @@ public partial class News : System.Web.UI.Page
                     User add = new User();
                     if (add.AddInfo("[027_InfoList]", a))
                     {
-                        Response.Redirect("yes.html");
+                        Response.Redirect("yes.html", false);
                     }
                 }
                 else
                 {
-                    Response.Redirect("error.html");
+                    Response.Redirect("error.html", false);
                 }
             }
             else
@@ -50,17 +51,15 @@ public partial class News : System.Web.UI.Page
                 Response.Write("<script>window.alert('验证码不正确!');history.go(-1);</script>");
             }
         }
-        catch (Exception ex)
+        catch (Exception)
         {
-            Response.Write(ex.Message.ToString());
+            Response.Redirect("error.html", false);
         }
     }
     public void MakeImage()
     {
         string vNum = RndNum(6);  // 随机取得6位验证码
-        //把验证码写入Cookie,也可以写入数据库或Session
-        HttpCookie ImageV = new HttpCookie("ImageV", vNum);
-        Response.Cookies.Add(ImageV);
+        //验证码只写入Session(见RndNum),不发给客户端
         ValidateCode(vNum);
     }
     private void ValidateCode(string VNum)
@@ -80,8 +79,10 @@ public partial class News : System.Web.UI.Page
         img.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
         //输出图片流
         Response.ClearContent();
-        Response.ContentType = "images/Jpeg";
+        Response.ContentType = "image/jpeg";
         Response.BinaryWrite(ms.ToArray());
+        drawfont.Dispose();
+        myb.Dispose();
         g.Dispose();
         img.Dispose();
         Response.End();
