@@ -11,7 +11,10 @@ public class AdminTests
     {
         Assert.Equal("/Admin/login.aspx", Browser.Location(visitor.Get("Admin/infolist.aspx")));
         Assert.Equal("/Admin/login.aspx", Browser.Location(visitor.Get("Admin/index/left.aspx")));
-        Assert.Equal("/Admin/login.aspx", Browser.Location(visitor.Get("Admin/index/main.aspx")));
+        visitor.PostAd(Browser.NewTitle());
+        var main = visitor.Get("Admin/index/main.aspx");
+        Assert.Equal("/Admin/login.aspx", Browser.Location(main));
+        Assert.DoesNotMatch(@"待审核信息</a>: [1-9]", Browser.Body(main));
     }
 
     [Fact]

@@ -10,5 +10,7 @@ public class HostTests
         string page = Browser.Body(response);
         Assert.Contains("hello", page);
         Assert.Contains("href=\"../infolist.aspx\"", page);
+        string plain = new Browser().Text("Admin/index/out.aspx");
+        Assert.Contains("<p>操作完成!</p>", plain);
     }
 }

@@ -15,6 +15,7 @@ public partial class Admin_index_main : System.Web.UI.Page
     {
         if (Session["ADMIN"] == null) {
             Response.Redirect("../login.aspx",false);
+            return;
         }
         else
         {

@@ -9,8 +9,8 @@ public partial class Admin_index_out : System.Web.UI.Page
         if (!IsPostBack)
         {
             //接收参数
-            msg = Request.QueryString["msg"].ToString();
+            msg = Request.QueryString["msg"] ?? msg;
         }
-        URL = Request.QueryString["url"].ToString();
+        URL = Request.QueryString["url"] ?? URL;
     }
 }
