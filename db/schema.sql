@@ -42,7 +42,7 @@ GO
 CREATE TABLE [O27_SystmeAdmin] (
     Id int IDENTITY(1,1) PRIMARY KEY,
     UserName nvarchar(50) NOT NULL,
-    Password nvarchar(50) NOT NULL,
+    Password nvarchar(100) NOT NULL,
     Competence nvarchar(50) NOT NULL,
     CreateDate datetime NOT NULL
 )
@@ -64,5 +64,6 @@ INSERT INTO [027_ClassList] (Id, Name, MenuID) VALUES
 GO
 INSERT INTO [027_InfoLocal] (Id, Name) VALUES (0, '东城'), (1, '西城'), (2, '南城'), (3, '北城')
 GO
-INSERT INTO [O27_SystmeAdmin] (UserName, Password, Competence, CreateDate) VALUES ('admin', 'admin', '1,2', '01/01/2026 00:00:00')
+-- The first admin: admin, password admin, kept as StringStr.GetPasswordHash keeps passwords (salt:PBKDF2-SHA256, Base64).
+INSERT INTO [O27_SystmeAdmin] (UserName, Password, Competence, CreateDate) VALUES ('admin', 'mIuEXd0sa4FXKBr/htbdHA==:EGe5t4uvrwOqeaxFqfWkxnB+7+jj78XTuWSVrlt+Cl0=', '1,2', '01/01/2026 00:00:00')
 GO

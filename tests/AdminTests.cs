@@ -167,13 +167,20 @@ public class AdminTests
     [Fact]
     public void AdminChangesOwnPassword()
     {
-        string name = Browser.NewTitle();
+        string name = Browser.NewTitle(), fresh = Browser.NewTitle();
         admin.Post("Admin/addadmin.aspx", "username", name, "password", "old", "Competence", "1");
         var own = Browser.Admin(name, "old");
         Assert.Contains("value=\"" + name + "\"", own.Text("Admin/passadmin.aspx"));
-        Assert.Contains("账户更新成功", Browser.Location(own.Post("Admin/passadmin.aspx", "username", name, "password", "new")));
+        Assert.Contains("账户更新成功", Browser.Location(own.Post("Admin/passadmin.aspx", "username", name, "password", fresh)));
         Assert.Contains("用户名密码不匹配", Browser.Body(new Browser().Post("Admin/login.aspx", "userid", name, "pwd", "old")));
-        Browser.Admin(name, "new");
+        Browser.Admin(name, fresh);
+
+        // the stored password, copied into an ad by T-SQL, is not the password itself
+        int ad = admin.AddAd(Browser.NewTitle());
+        admin.Post("Admin/T-SQL.aspx", "tsql", "update [027_InfoList] set InfoComment=(select Password from [O27_SystmeAdmin] where UserName='" + name + "') where Id=" + ad);
+        string stored = admin.Text("Admin/editinfo.aspx?id=" + ad);
+        Assert.DoesNotContain("About ", stored);
+        Assert.DoesNotContain(fresh, stored);
     }
 
     [Fact]

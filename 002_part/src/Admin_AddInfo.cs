@@ -48,6 +48,10 @@ public class Admin_AddInfo : System.Web.UI.Page
 
                     Response.Redirect("index/out.aspx?msg=成功的添加了一条信息!&url=addinfo.aspx");
                 }
+                else
+                {
+                    Response.Redirect("index/out.aspx?msg=添加信息时发生错误!&url=addinfo.aspx");
+                }
             }
             catch (Exception)
             {

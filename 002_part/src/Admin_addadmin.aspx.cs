@@ -19,7 +19,7 @@ public partial class Admin_addadmin : System.Web.UI.Page
             {
                 Hashtable ht = new Hashtable();
                 ht.Add("UserName", StringStr.GetQuotedString(Request.Form["username"].ToString()));
-                ht.Add("Password", StringStr.GetQuotedString(Request.Form["password"].ToString()));
+                ht.Add("Password", StringStr.GetQuotedString(StringStr.GetPasswordHash(Request.Form["password"].ToString())));
                 ht.Add("Competence", StringStr.GetQuotedString(Request.Form["Competence"].ToString()));
                 ht.Add("CreateDate", StringStr.GetQuotedString(System.DateTime.Now.ToString()));
                 if (!sc.SelectAdmin(Request.Form["username"].ToString()))

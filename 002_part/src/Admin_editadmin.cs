@@ -36,7 +36,8 @@ public class Admin_editadmin : System.Web.UI.Page
             if (Request.Form["username"] != null)
             {
                 System.Collections.Hashtable sl = new System.Collections.Hashtable();
-                sl.Add("Password", StringStr.GetQuotedString(Request.Form["password"].ToString()));
+                if (Request.Form["password"] != "")//留空则不改密码
+                    sl.Add("Password", StringStr.GetQuotedString(StringStr.GetPasswordHash(Request.Form["password"].ToString())));
                 sl.Add("Competence", StringStr.GetQuotedString(Request.Form["Competence"].ToString()));
                 User user = new User();
 

@@ -14,8 +14,8 @@ public partial class Admin_login : System.Web.UI.Page
                 DataTable dt = new DataTable();
                 string username = Request.Form["userid"].ToString();     //userid=用户名
                 string password = Request.Form["pwd"].ToString();    //pwd=密码
-                dt = ctrl.WheretoTable("[O27_SystmeAdmin]", "UserName='" + username.Replace("'", "''") + "' and Password='" + password.Replace("'", "''") + "'", true);//判断账户密码
-                if (dt.Rows.Count > 0)
+                dt = ctrl.WheretoTable("[O27_SystmeAdmin]", "UserName='" + username.Replace("'", "''") + "'", true);//判断账户
+                if (dt.Rows.Count > 0 && StringStr.CheckPassword(password, dt.Rows[0]["Password"].ToString()))//判断密码
                 {
                     AdminUser admin = new AdminUser();
                     admin.Id = Convert.ToInt32(dt.Rows[0]["Id"]);

@@ -30,7 +30,7 @@ public class Admin_passadmin: System.Web.UI.Page
             if (Request.Form["username"] != null)
             {
                 System.Collections.Hashtable sl = new System.Collections.Hashtable();
-                sl.Add("Password", StringStr.GetQuotedString(Request.Form["password"].ToString()));
+                sl.Add("Password", StringStr.GetQuotedString(StringStr.GetPasswordHash(Request.Form["password"].ToString())));
                 User user = new User();
                 if (user.UpdateInfo("[O27_SystmeAdmin]", sl, admin.Id))
                 {

@@ -66,6 +66,34 @@ public class StringStr
 
 
     ///<summary>
+    ///密码加盐散列(PBKDF2),存为 盐:散列
+    ///</summary>
+    public static string GetPasswordHash(string password)
+    {
+        byte[] salt = new byte[16];
+        System.Security.Cryptography.RandomNumberGenerator.Create().GetBytes(salt);
+        return GetPasswordHash(password, salt);
+    }
+
+    private static string GetPasswordHash(string password, byte[] salt)
+    {
+        using (System.Security.Cryptography.Rfc2898DeriveBytes kdf = new System.Security.Cryptography.Rfc2898DeriveBytes(password, salt, 10000, System.Security.Cryptography.HashAlgorithmName.SHA256))
+        {
+            return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(kdf.GetBytes(32));
+        }
+    }
+
+    ///<summary>
+    ///密码与存储的 盐:散列 是否相符
+    ///</summary>
+    public static bool CheckPassword(string password, string stored)
+    {
+        string[] parts = stored.Split(':');
+        return parts.Length == 2 && GetPasswordHash(password, Convert.FromBase64String(parts[0])) == stored;
+    }
+
+
+    ///<summary>
     ///?日期字符串替换
     ///</summary>
     public static string DateStringRep(string str)
