@@ -90,6 +90,14 @@ public class AdminTests
         Assert.Contains("<p>恭喜！<br> 所有的信息生成成功!</p>", admin.Text(message.TrimStart('/')));
         Assert.Contains("相应信息生成成功", Browser.Location(admin.Get("Admin/make.aspx?class=1")));
         Assert.Contains("make.aspx?class=7", admin.Text("Admin/MakeHtml.aspx"));
+
+        // an ad whose place is gone fails, and the next ad's page is written from a clean template
+        string broken = Browser.NewTitle(), next = Browser.NewTitle();
+        int bad = admin.AddAd(broken, menu: 0), good = admin.AddAd(next, menu: 0);
+        admin.Post("Admin/T-SQL.aspx", "tsql", "update [027_InfoList] set InfoLocal=9 where Id=" + bad);
+        admin.Get("Admin/make.aspx?class=0");
+        admin.Post("Admin/T-SQL.aspx", "tsql", "update [027_InfoList] set InfoLocal=0 where Id=" + bad);
+        Assert.Contains("<h1>" + next + "</h1>", visitor.Text("Info/027" + good + ".html"));
     }
 
     [Fact]

@@ -25,8 +25,14 @@ public class Admin_make : System.Web.UI.Page
                 if (Request.QueryString["all"] != null)
                 {
 
-                    mk.MakeAllToHtml();
-                    Response.Redirect("index/out.aspx?msg=恭喜！<br> 所有的信息生成成功!&url=infolist.aspx", false);
+                    if (mk.MakeAllToHtml())
+                    {
+                        Response.Redirect("index/out.aspx?msg=恭喜！<br> 所有的信息生成成功!&url=infolist.aspx", false);
+                    }
+                    else
+                    {
+                        Response.Redirect("index/out.aspx?msg=生成时发生错误!&url=infolist.aspx", false);
+                    }
                 }
 
                 if (Request.QueryString["id"] != null)

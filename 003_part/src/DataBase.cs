@@ -213,8 +213,9 @@ public class MakeHtml : System.Web.UI.Page
     ///<summary>
     ///生成全部文章的静态页
     ///</summary>
-    public void MakeAllToHtml()
+    public bool MakeAllToHtml()
     {
+        bool ispass = true;
         //将数据表的全部文件 添加到表格中
         table = ba.ExecuteSqlToTable("select * from [027_InfoList] where InfoState=1");
 
@@ -226,11 +227,13 @@ public class MakeHtml : System.Web.UI.Page
             {
                 if (!Html(table.Rows[num]))//如出错
                 {
+                    ispass = false;
                     break;
                 }
             }
         }
         table.Rows.Clear();
+        return ispass;
     }
 
     ///<summary>
@@ -256,7 +259,7 @@ public class MakeHtml : System.Web.UI.Page
         {
             for (int num = 0; num < table.Rows.Count; num++)
             {
-                ispass = Html(table.Rows[num]);
+                ispass = Html(table.Rows[num]) && ispass;//一条出错即为出错
             }
         }
         return ispass;
@@ -311,6 +314,7 @@ public class MakeHtml : System.Web.UI.Page
         catch (Exception)
         {
             exist = false;
+            Templet = Templet2;//出错时模板也要复原
         }
         return exist;
 

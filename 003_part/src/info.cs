@@ -168,7 +168,12 @@ public class Info
     public string InfoDaySum(int id)
     {
         string sql = "select * from [InfoDay2] where Id=" + id;
-        DataRow dr = ba.ExecuteSqlToTable(sql).Rows[0];
+        DataTable dt = ba.ExecuteSqlToTable(sql);
+        if (dt.Rows.Count == 0)
+        {
+            return "";//没有这条信息
+        }
+        DataRow dr = dt.Rows[0];
 
         //拼接字符串 得到文章的ip地址 加上 对应日期
         return dr["ifs"].ToString() + " / " + dr["InfoDate"].ToString();
