@@ -104,7 +104,7 @@ public class DataBase
 
         //@通过sql语句执行类 执行操作@
         string sql = "Insert into " + TableName + insertstr + str;
-        return Convert.ToBoolean(ExecuteSql(sql));
+        return ExecuteSql(sql);
     }
 
     ///<summary>
@@ -128,7 +128,7 @@ public class DataBase
             count++;
         }
         string sql = "update " + TableName + " set " + str + " where Id=" + id;
-        return Convert.ToBoolean(ExecuteSql(sql));
+        return ExecuteSql(sql);
     }
     ///<summary>
     ///执行有返回的sql语句

@@ -64,18 +64,15 @@ public partial class News : System.Web.UI.Page
     }
     private void ValidateCode(string VNum)
     {
-        System.Drawing.Bitmap img = null;
-        System.Drawing.Graphics g = null;
-        System.IO.MemoryStream ms = null;
         int mapwidth = VNum.Length * 6;//图片宽度
-        img = new System.Drawing.Bitmap(mapwidth, 23);//创建图片背景
-        g = System.Drawing.Graphics.FromImage(img);
+        System.Drawing.Bitmap img = new System.Drawing.Bitmap(mapwidth, 23);//创建图片背景
+        System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(img);
         g.Clear(System.Drawing.Color.Gray);//清除画面，填充背景
         System.Drawing.Font drawfont = new System.Drawing.Font("Microsoft Sans Serif", 9);
         System.Drawing.SolidBrush myb = new System.Drawing.SolidBrush(System.Drawing.Color.White);
         g.DrawString(VNum, drawfont, myb, 3f, 3f);//绘制文字
         //保存图片数据
-        ms = new System.IO.MemoryStream();
+        System.IO.MemoryStream ms = new System.IO.MemoryStream();
         img.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
         //输出图片流
         Response.ClearContent();

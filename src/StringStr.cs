@@ -35,8 +35,7 @@ public class StringStr
     ///</summary>
     public static string GetBrToN(string pstr)
     {
-        string Sfilter = "";
-        Sfilter = pstr.Replace("<br/>", "\n");
+        string Sfilter = pstr.Replace("<br/>", "\n");
         return Sfilter;
     }
     #endregion

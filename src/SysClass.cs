@@ -63,9 +63,8 @@ public class SysClass : System.Web.UI.Page
     ///</summary>
     public void AllDeleteToExpireInfo()
     {
-        DataTable tb = new DataTable();
         string sql = "select * from [ExpiredInfo]";
-        tb = ba.ExecuteSqlToTable(sql);
+        DataTable tb = ba.ExecuteSqlToTable(sql);
 
         if (tb.Rows.Count != 0)
         {
@@ -106,8 +105,7 @@ public class SysClass : System.Web.UI.Page
 
         //审核之后转换成到静态界面 相应新闻的信息
         sql = "select * from [027_InfoList] where Id=" + id;
-        DataTable dt = new DataTable();
-        dt = ba.ExecuteSqlToTable(sql);
+        DataTable dt = ba.ExecuteSqlToTable(sql);
         MakeHtml mh = new MakeHtml();
 
         //静态HTML文件创建
@@ -130,8 +128,7 @@ public class SysClass : System.Web.UI.Page
     public bool SelectAdmin(string name)
     {
         string sql = "select * from [O27_SystmeAdmin] where UserName='" + (name == null ? name : name.Replace("'", "''")) + "'";
-        DataTable tb = new DataTable();
-        tb = ba.ExecuteSqlToTable(sql);
+        DataTable tb = ba.ExecuteSqlToTable(sql);
         if (tb.Rows.Count > 0)
         {
 

@@ -19,12 +19,9 @@ public partial class _Default : System.Web.UI.Page
         if (!IsPostBack)
         {
             SysClass get = new SysClass();
-            Newtable=new DataTable();
             read = new Info();
             Newtable = read.NewInfo(26, -1, -1, -1, "order by [Id] desc");
-            Toptable = new DataTable();
             Toptable = get.WheretoTable("[027_InfoList]", "InfoTOP=1", true);
-            Hottable=new DataTable();
             Hottable = read.NewInfo(25, -1, -1, -1, "order by [InfoClick] desc");
             Menu[0] = read.NewInfo(0, 0, -1, -1, "order by [Id] desc").Rows.Count;
             Menu[1] = read.NewInfo(0, 1, -1, -1, "order by [Id] desc").Rows.Count;

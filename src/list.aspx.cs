@@ -38,8 +38,7 @@ public partial class list : System.Web.UI.Page
             try
             {
                 Value = Request.QueryString["t"].ToString();
-                string str = Value;
-                string[] strvry = str.Split(',');////[核心功能]判断是否属于大类，本地列表
+                string[] strvry = Value.Split(',');////[核心功能]判断是否属于大类，本地列表
                 if (strvry.Length == 2)
                 {
                     arry = 2;
@@ -57,20 +56,20 @@ public partial class list : System.Web.UI.Page
                 {
                     if (Class == -1)
                     {
-                        address += read.MenuStr(Menu).ToString();
+                        address += read.MenuStr(Menu);
                         ListTable = read.NewInfo(30, Menu, -1, -1, "order by [Id] desc");
                         HotTable = read.NewInfo(20, Menu, -1, -1, "order by [InfoClick] desc");
                     }
                     else
                     {
-                        address += "<a href=list.aspx?t=" + Menu + ",-1>" + read.MenuStr(Menu).ToString() + "</a> >> " +read.ClassStr(Class,Menu).ToString() ;
+                        address += "<a href=list.aspx?t=" + Menu + ",-1>" + read.MenuStr(Menu) + "</a> >> " +read.ClassStr(Class,Menu) ;
                         ListTable = read.NewInfo(30, Menu, Class, -1, "order by [Id] desc");
                         HotTable = read.NewInfo(20, Menu, Class, -1, "order by [InfoClick] desc");
                     }
                 }
                 else
                 {
-                    address += "<a href=list.aspx?t=" + Menu + ",-1>" + read.MenuStr(Menu).ToString() + "</a> >> "+"<a href=list.aspx?t="+Menu+","+Class+">"+read.ClassStr(Class,Menu).ToString()+"</a> >> 地区:" + read.LocalStr(Local).ToString() + "</a>";
+                    address += "<a href=list.aspx?t=" + Menu + ",-1>" + read.MenuStr(Menu) + "</a> >> "+"<a href=list.aspx?t="+Menu+","+Class+">"+read.ClassStr(Class,Menu)+"</a> >> 地区:" + read.LocalStr(Local) + "</a>";
                     ListTable = read.NewInfo(30, Menu, Class, Local, "order by [Id] desc");
                     HotTable = read.NewInfo(20, Menu, Class, Local, "order by [InfoClick] desc");
                 }
@@ -83,7 +82,6 @@ public partial class list : System.Web.UI.Page
             }
             finally
             {
-                TopTable = new DataTable();
                 TopTable = get.WheretoTable("[027_InfoList]", "InfoTOP=1", true);
                 PageBin();
             }

@@ -40,7 +40,6 @@ public partial class search : System.Web.UI.Page
             }
             finally
             {
-                TopTable = new DataTable();
                 TopTable = read.NewInfo(5, -1, -1, -1, "order by [InfoTOP] desc");
                 HotTable = read.NewInfo(20, -1, -1, -1, "order by [InfoClick] desc");
                 PageBin();

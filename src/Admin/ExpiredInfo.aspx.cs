@@ -32,7 +32,6 @@ public class Admin_ExpiredInfo : System.Web.UI.Page
         SysClass sys = new SysClass();
         if (Request.QueryString["c"] == null)
         {
-            table = new DataTable();
             table = sys.TableNameToDataTable("[ExpiredInfo]", true);
             PageBin();
         }
@@ -47,8 +46,7 @@ public class Admin_ExpiredInfo : System.Web.UI.Page
         try
         {
             int pageI;//当前页数
-            string lianjieview = "";
-            lianjieview = "?page=";
+            string lianjieview = "?page=";
             pa.DataSource = table.DefaultView;
             pa.AllowPaging = true;
             pa.PageSize = 20;

@@ -31,7 +31,6 @@ public class Admin_Report : System.Web.UI.Page
         {
             SysClass sys = new SysClass();
 
-            table = new DataTable();
             table = sys.TableNameToDataTable("[027_InfoReport]", true);
             PageBin(table);
         }
@@ -41,8 +40,7 @@ public class Admin_Report : System.Web.UI.Page
         try
         {
             int pageI;//当前页数
-            string lianjieview = "";
-            lianjieview = "?page=";
+            string lianjieview = "?page=";
             pa.DataSource = table.DefaultView;
             pa.AllowPaging = true;
             pa.PageSize = 20;

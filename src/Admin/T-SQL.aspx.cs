@@ -14,10 +14,8 @@ public class Admin_T_SQL : System.Web.UI.Page
         {
             Response.Redirect("login.aspx");
         }
-        AdminUser a = new AdminUser();
-        a = (AdminUser)Session["ADMIN"];
-        int one = -1;
-        one = a.Competence.ToString().IndexOf('2');
+        AdminUser a = (AdminUser)Session["ADMIN"];
+        int one = a.Competence.IndexOf('2');
         if (one == -1)
         {
             Response.Redirect("index/out.aspx?msg=你当前没有权限访问此页面！&url=index/main.aspx", false);

@@ -5,11 +5,9 @@ public partial class Admin_addadmin : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         if (Session["ADMIN"] == null){ Response.Redirect("login.aspx");}
-        AdminUser au = new AdminUser();
-        au = (AdminUser)Session["ADMIN"];
+        AdminUser au = (AdminUser)Session["ADMIN"];
 
-        int per = -1;
-        per = au.Competence.ToString().IndexOf('2');
+        int per = au.Competence.IndexOf('2');
         if (per == -1){Response.Redirect("index/out.aspx?msg=你当前没有权限访问此页面！&url=index/main.aspx", false); return; }
         
         if (!IsPostBack)

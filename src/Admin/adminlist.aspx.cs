@@ -28,10 +28,8 @@ public class Admin_AdminList : System.Web.UI.Page
         {
             Response.Redirect("login.aspx");
         }
-        AdminUser a = new AdminUser();
-        a = (AdminUser)Session["ADMIN"];
-        int one = -1;
-        one = a.Competence.ToString().IndexOf('2');
+        AdminUser a = (AdminUser)Session["ADMIN"];
+        int one = a.Competence.IndexOf('2');
         if (one == -1)
         {
             Response.Redirect("index/out.aspx?msg=你当前没有权限访问此页面！&url=index/main.aspx", false);
@@ -47,7 +45,6 @@ public class Admin_AdminList : System.Web.UI.Page
                 return;
             }
 
-            table = new DataTable();
             table = sys.TableNameToDataTable("[O27_SystmeAdmin]", false);
             PageBin();
         }
@@ -57,8 +54,7 @@ public class Admin_AdminList : System.Web.UI.Page
         try
         {
             int pageI;//当前页数
-            string lianjieview = "";
-            lianjieview = "?page=";
+            string lianjieview = "?page=";
             pa.DataSource = table.DefaultView;
             pa.AllowPaging = true;
             pa.PageSize = 20;
@@ -96,7 +92,7 @@ public class Admin_AdminList : System.Web.UI.Page
         }
         catch (Exception err)
         {
-            Response.Redirect("index/out.aspx?msg=获取管理员列表时发生错误:<br><font color=red>" + err.Message.ToString() + "</font>&url=index/main.aspx");
+            Response.Redirect("index/out.aspx?msg=获取管理员列表时发生错误:<br><font color=red>" + err.Message + "</font>&url=index/main.aspx");
             return;
         }
 

@@ -16,7 +16,6 @@ public partial class Admin_Auditing : System.Web.UI.Page
         SysClass ctrl = new SysClass();
         if (Request.QueryString["c"] == null)
         {
-            table = new DataTable();
             table = ctrl.WheretoTable("[027_InfoList]", "InfoState=0",true);
             PageBin();
         }
@@ -31,8 +30,7 @@ public partial class Admin_Auditing : System.Web.UI.Page
         try
         {
             int currentpage;
-            string parameter = "";
-            parameter = "?page=";
+            string parameter = "?page=";
             pa.DataSource = table.DefaultView;
             pa.AllowPaging = true;
             pa.PageSize = 20;                                          //每页显示多少条数据

@@ -20,10 +20,8 @@ public class Admin_editadmin : System.Web.UI.Page
             return;
         }
         
-        AdminUser a = new AdminUser();
-        a = (AdminUser)Session["ADMIN"];
-        int one =-1;
-        one =a.Competence.ToString().IndexOf('2');
+        AdminUser a = (AdminUser)Session["ADMIN"];
+        int one = a.Competence.IndexOf('2');
         if (one == -1)
         {
             Response.Redirect("index/out.aspx?msg=你当前没有权限访问此页面！&url=index/main.aspx", false);

@@ -11,10 +11,9 @@ public partial class Admin_login : System.Web.UI.Page
             if (Request.Form["userid"] != null)
             {
                 SysClass ctrl = new SysClass();
-                DataTable dt = new DataTable();
                 string username = Request.Form["userid"].ToString();     //userid=用户名
                 string password = Request.Form["pwd"].ToString();    //pwd=密码
-                dt = ctrl.WheretoTable("[O27_SystmeAdmin]", "UserName='" + username.Replace("'", "''") + "'", true);//判断账户
+                DataTable dt = ctrl.WheretoTable("[O27_SystmeAdmin]", "UserName='" + username.Replace("'", "''") + "'", true);//判断账户
                 if (dt.Rows.Count > 0 && StringStr.CheckPassword(password, dt.Rows[0]["Password"].ToString()))//判断密码
                 {
                     AdminUser admin = new AdminUser();

@@ -62,7 +62,7 @@ public class Admin_make : System.Web.UI.Page
             }
             catch (Exception err)
             {
-                Response.Redirect("index/out.aspx?msg=参数为空！或传递出误!<br><font color=red>" + err.Message.ToString() + "</font>&url=MakeHtml.aspx");
+                Response.Redirect("index/out.aspx?msg=参数为空！或传递出误!<br><font color=red>" + err.Message + "</font>&url=MakeHtml.aspx");
             }
         }
     }

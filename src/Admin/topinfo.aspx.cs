@@ -32,7 +32,6 @@ public class Admin_TopInfo : System.Web.UI.Page
             SysClass sys = new SysClass();
             if (Request.QueryString["dow"] == null)
             {
-                table = new DataTable();
                 table = sys.WheretoTable("[027_InfoList]", "InfoTOP=1", true);
                 PageBin();
             }
@@ -48,8 +47,7 @@ public class Admin_TopInfo : System.Web.UI.Page
         try
         {
             int pageI;//当前页数
-            string lianjieview = "";
-            lianjieview = "?page=";
+            string lianjieview = "?page=";
             pa.DataSource = table.DefaultView;
             pa.AllowPaging = true;
             pa.PageSize = 20;

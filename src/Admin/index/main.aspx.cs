@@ -24,9 +24,8 @@ public partial class Admin_index_main : System.Web.UI.Page
         if (!IsPostBack)
         {
             SysClass c = new SysClass();
-            DataTable DT = new DataTable();
             //0代表审核
-            DT = c.WheretoTable("[027_InfoList]", "InfoState=0", false);
+            DataTable DT = c.WheretoTable("[027_InfoList]", "InfoState=0", false);
             sum[0] = DT.Rows.Count;
             DT = c.TableNameToDataTable("[027_InfoReport]", false);
             sum[1] = DT.Rows.Count;
