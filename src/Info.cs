@@ -12,7 +12,7 @@ using System.Web.UI.HtmlControls;
 ///</summary>
 public class Info
 {
-    #region  10  定义成员变量
+    #region  定义成员变量
     DataBase ba = new DataBase();
 
     #endregion
@@ -25,7 +25,7 @@ public class Info
     ///<summary>
     ///获得最新信息
     ///</summary>
-    public DataTable NewInfo(int InfoSum, int Menustr, int Classstr, int Local, string order)
+    public DataTable NewInfo(int InfoSum, int Menu, int Class, int Local, string order)
     {
         int count = 0;
 
@@ -44,38 +44,38 @@ public class Info
         //LocalStr 是用来区别不同 的 网页
         if (Local == -1)
         {
-            //这里的Menustr 是和数据表一样的
-            if (Menustr != -1)
+            //这里的Menu 是和数据表一样的
+            if (Menu != -1)
             {
-                str = str + " and  InfoMenu=" + Menustr + "";//搜索符合Menustr条件的 数据放在str后面 下面同理
+                str = str + " and  InfoMenu=" + Menu + "";//搜索符合Menu条件的 数据放在str后面 下面同理
                 count++;
             }
-            //这个Menu下的具体的classStr
-            if (Classstr != -1 && count != 0)
+            //这个Menu下的具体的Class
+            if (Class != -1 && count != 0)
             {
-                str = str + " and InfoClass=" + Classstr + "";
+                str = str + " and InfoClass=" + Class + "";
             }
-            else if (Classstr != -1 && count == 0)
+            else if (Class != -1 && count == 0)
             {
-                str = str + "  and InfoClass=" + Classstr + "";
+                str = str + "  and InfoClass=" + Class + "";
             }
         }
         //个人页面需求的数据 信息列表的表格该长什么样子
         else if (Local != -1)
         {
-            if (Menustr != -1)
+            if (Menu != -1)
             {
-                str = str + " and  InfoMenu=" + Menustr + "";
+                str = str + " and  InfoMenu=" + Menu + "";
                 count++;//这里面的数据表示 符合的数量
             }
 
-            if (Classstr != -1 && count != 0)
+            if (Class != -1 && count != 0)
             {
-                str = str + " and InfoClass=" + Classstr + "";
+                str = str + " and InfoClass=" + Class + "";
             }
-            else if (Classstr != -1 && count == 0)
+            else if (Class != -1 && count == 0)
             {
-                str = str + "  and InfoClass=" + Classstr + "";
+                str = str + "  and InfoClass=" + Class + "";
             }
             str = str + " and InfoLocal=" + Local + "";//输出文件类型
 

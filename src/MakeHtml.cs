@@ -11,7 +11,7 @@ public class MakeHtml : System.Web.UI.Page
     private int InfoSum;
     private Info fo = new Info();
     private string Templet;
-    private string Templet2;
+    private string OriginalTemplet;
     private string TempletPath;
     private string HtmlPath;
     private System.IO.StreamReader StrRead;
@@ -25,7 +25,7 @@ public class MakeHtml : System.Web.UI.Page
         code = Encoding.GetEncoding("utf-8");
         StrRead = new System.IO.StreamReader(TempletPath, code);
         Templet = StrRead.ReadToEnd();
-        Templet2 = Templet;
+        OriginalTemplet = Templet;
         StrRead.Close();
 
         ba = new DataBase();
@@ -94,24 +94,24 @@ public class MakeHtml : System.Web.UI.Page
     ///</summary>
     public bool Html(DataRow td)
     {
-        string HtmlFile, str0, str1;
+        string HtmlFile, menuLink, classLink;
         System.IO.StreamWriter strWrite;
-        bool exist;
+        bool ispass;
         try
         {
             //生成的静态文件名称
             HtmlFile = HtmlPath + "/027" + td["Id"].ToString() + ".html";
 
             //生成页面上菜单和类的连接样式
-            str0 = "<a href=../list.aspx?t=" + td["InfoMenu"].ToString() + ",-1>" + fo.MenuStr(Convert.ToInt32(td["InfoMenu"])) + "</a> > ";
+            menuLink = "<a href=../list.aspx?t=" + td["InfoMenu"].ToString() + ",-1>" + fo.MenuStr(Convert.ToInt32(td["InfoMenu"])) + "</a> > ";
 
-            str1 = "<a href=../list.aspx?t=" + td["InfoMenu"].ToString() + "," + td["InfoClass"].ToString() + ">" + fo.ClassStr(Convert.ToInt32(td["InfoClass"]), Convert.ToInt32(td["InfoMenu"])) + "</a>";
+            classLink = "<a href=../list.aspx?t=" + td["InfoMenu"].ToString() + "," + td["InfoClass"].ToString() + ">" + fo.ClassStr(Convert.ToInt32(td["InfoClass"]), Convert.ToInt32(td["InfoMenu"])) + "</a>";
 
 
             //从新闻模板中 找到对应的元素 并将它替换成datatable的值
             Templet = Templet.Replace("{$Title$}", td["InfoTitle"].ToString());
             Templet = Templet.Replace("{$Click$}", "<script src='../JS/click.aspx?id=" + td["Id"].ToString() + "'></script>");
-            Templet = Templet.Replace("{$Class$}", str0 + str1);
+            Templet = Templet.Replace("{$Class$}", menuLink + classLink);
             Templet = Templet.Replace("{$Local$}", fo.LocalStr(Convert.ToInt32(td["InfoLocal"])));
             Templet = Templet.Replace("{$Date$}", td["InfoDate"].ToString());
             Templet = Templet.Replace("{$Day$}", "<script src='../JS/day.aspx?id=" + td["Id"].ToString() + "'></script>");
@@ -128,18 +128,18 @@ public class MakeHtml : System.Web.UI.Page
 
             strWrite = new System.IO.StreamWriter(HtmlFile, false, code);
             strWrite.WriteLine(Templet);
-            Templet = Templet2;
+            Templet = OriginalTemplet;
             strWrite.Flush();
             strWrite.Close();
-            exist = true;
+            ispass = true;
 
         }
         catch (Exception)
         {
-            exist = false;
-            Templet = Templet2;//出错时模板也要复原
+            ispass = false;
+            Templet = OriginalTemplet;//出错时模板也要复原
         }
-        return exist;
+        return ispass;
 
 
     }

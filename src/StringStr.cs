@@ -57,7 +57,7 @@ public class StringStr
     ///<summary>
     ///给出 搜索的 字符串的在标题中的高亮显示区域
     ///</summary>
-    public static string SerachTitleColor(string str, string RepStr)
+    public static string SearchTitleColor(string str, string RepStr)
     {
         string FontStr = str.Replace(RepStr, "<font color=red>" + RepStr + "</font>");
         return FontStr;

@@ -21,16 +21,16 @@ public class SysClass : System.Web.UI.Page
     ///</summary>
     public DataTable TableNameToDataTable(string TableName, Boolean Order)
     {
-        string Order_Str;
+        string sql;
         if (Order)
         {
-            Order_Str = "select * from " + TableName + " order by Id desc";
+            sql = "select * from " + TableName + " order by Id desc";
         }
         else
         {
-            Order_Str = "select * from " + TableName;
+            sql = "select * from " + TableName;
         }
-        return ba.ExecuteSqlToTable(Order_Str);
+        return ba.ExecuteSqlToTable(sql);
     }
 
     //摘要 这个表中 做出符合出现条件的一块数据主要用于{搜索}

@@ -15,7 +15,7 @@ public partial class list : System.Web.UI.Page
     public DataTable ListTable;
     public DataTable TopTable;
     public DataTable HotTable;
-    public int arry;//获得栏目的参数
+    public int partCount;//获得栏目的参数
     public int pagecount;//当前页码
     public string address;//导航
     public string Value;//判断是否为地区列表模式
@@ -38,19 +38,19 @@ public partial class list : System.Web.UI.Page
             try
             {
                 Value = Request.QueryString["t"].ToString();
-                string[] strvry = Value.Split(',');////[核心功能]判断是否属于大类，本地列表
-                if (strvry.Length == 2)
+                string[] parts = Value.Split(',');////[核心功能]判断是否属于大类，本地列表
+                if (parts.Length == 2)
                 {
-                    arry = 2;
-                    Menu = Convert.ToInt32(strvry[0]);
-                    Class = Convert.ToInt32(strvry[1]);
+                    partCount = 2;
+                    Menu = Convert.ToInt32(parts[0]);
+                    Class = Convert.ToInt32(parts[1]);
                 }
                 else
                 {
-                    arry = 3;
-                    Menu = Convert.ToInt32(strvry[0]);
-                    Class = Convert.ToInt32(strvry[1]);
-                    Local = Convert.ToInt32(strvry[2]);
+                    partCount = 3;
+                    Menu = Convert.ToInt32(parts[0]);
+                    Class = Convert.ToInt32(parts[1]);
+                    Local = Convert.ToInt32(parts[2]);
                 }
                 if(Local==-1)
                 {
@@ -95,7 +95,7 @@ public partial class list : System.Web.UI.Page
     public void PageBin()
     {
         string Purl = "";
-        if (arry == 2)//最核心的部分，拼接分页地址
+        if (partCount == 2)//最核心的部分，拼接分页地址
         {
             Purl = "?t=" + Menu + "," + Class + "&page=";
         }

@@ -6,7 +6,7 @@
 <p><a href="default.aspx">首页</a> &gt;&gt; <%= address %></p>
 <table>
 <asp:Repeater ID="Repeater1" runat="server"><ItemTemplate>
-<tr><td><a href="Info/027<%# Eval("Id") %>.html"><%# string.IsNullOrEmpty(Value) ? Eval("InfoTitle") : StringStr.SerachTitleColor(Eval("InfoTitle").ToString(), Value) %></a></td><td><%# Eval("InfoDate") %></td><td><%# read.LocalStr(Convert.ToInt32(Eval("InfoLocal"))) %></td></tr>
+<tr><td><a href="Info/027<%# Eval("Id") %>.html"><%# string.IsNullOrEmpty(Value) ? Eval("InfoTitle") : StringStr.SearchTitleColor(Eval("InfoTitle").ToString(), Value) %></a></td><td><%# Eval("InfoDate") %></td><td><%# read.LocalStr(Convert.ToInt32(Eval("InfoLocal"))) %></td></tr>
 </ItemTemplate></asp:Repeater>
 </table>
 <p><asp:HyperLink ID="HyperLink1" runat="server">首页</asp:HyperLink> <asp:HyperLink ID="HyperLink2" runat="server">上一页</asp:HyperLink>
