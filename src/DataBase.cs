@@ -4,7 +4,6 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
-using System.Text;
 ///<summary>
 ///通用数据操作
 ///</summary>
